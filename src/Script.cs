@@ -128,10 +128,12 @@ public class Script : MonoBehaviour
     public void resetPeriod()
     {
         period = 0;
+        index = -1;
         for (int i = 0; i < 20; i++)
         {
             // Entries must be in ascending time order; the loop keeps the last boundary already
-            // reached, so before the first entry index stays 0 and period stays 0.
+            // reached, so before the first entry index stays -1 (the first entry is the next
+            // boundary) and period stays 0.
             if (fullTime >= secondsAtTime(currentTimesHours[i], currentTimesMins[i]))
             {
                 debugText.text = i.ToString();

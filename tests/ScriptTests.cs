@@ -61,6 +61,19 @@ public class ScriptTests
         script.checkTimes();
         Assert.Equal((4, 3.0), (script.index, script.period));
         Assert.Equal(1.413, script.highlight.position.y, 3);
+
+        // Before a table's first boundary, also after a switch from a table further on, the first
+        // boundary is the next one watched.
+        Load("Hybrid Schedule", 9, 29);
+        Load("Full remote Schedule", 9, 29);
+        script.Sliderdelay.value = 5;
+        script.fullTime = script.secondsAtTime(9, 30) - 6;
+        script.checkTimes();
+        Assert.True(Bell.isPlaying);
+        script.fullTime = script.secondsAtTime(9, 30);
+        script.checkTimes();
+        Assert.Equal((0, 1.0), (script.index, script.period));
+        Assert.Equal(2.966, script.highlight.position.y, 3);
     }
 
     [Fact]
