@@ -96,13 +96,13 @@ public class Script : MonoBehaviour
             // Boundary indices run in pairs per period: even i is a period start, odd i its end,
             // so index+1 is the next bell boundary.
             int nextTime = secondsAtTime(currentTimesHours[index + 1], currentTimesMins[index + 1]);
-            // Equality on whole seconds with Update running many times per second makes Play
-            // restart on every frame of that matching second.
-            if (toggles[index + 1].isOn && nextTime == timeNext)
+            // Update runs many times in the matching whole second, so Play is called only while the
+            // bell is not already sounding.
+            if (toggles[index + 1].isOn && nextTime == timeNext && !sounds.isPlaying)
             {
                 sounds.Play();
             }
-            if (toggles[index + 1].isOn && toggleForce.isOn && nextTime == timeNextForce)
+            if (toggles[index + 1].isOn && toggleForce.isOn && nextTime == timeNextForce && !sounds.isPlaying)
             {
                 sounds.Play();
             }

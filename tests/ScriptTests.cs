@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -86,10 +87,17 @@ public class ScriptTests
         script.checkTimes();
         Assert.False(Bell.isPlaying);
         script.toggles[1].isOn = true;
+        // Update runs many times in the matching second, and the bell is started once.
+        TextWriter screen = Console.Out;
+        StringWriter bells = new StringWriter();
+        Console.SetOut(bells);
         script.checkTimes();
+        script.checkTimes();
+        Console.SetOut(screen);
         Assert.True(Bell.isPlaying);
+        Assert.Single(bells.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries));
 
-        Bell.isPlaying = false;
+        Bell.Stop();
         script.fullTime = script.secondsAtTime(8, 2) - 1;
         script.checkTimes();
         Assert.False(Bell.isPlaying);
@@ -97,7 +105,7 @@ public class ScriptTests
         script.checkTimes();
         Assert.True(Bell.isPlaying);
 
-        Bell.isPlaying = false;
+        Bell.Stop();
         Load("Hybrid Schedule", 13, 17);
         script.checkTimes();
         Assert.Equal(19, script.index);

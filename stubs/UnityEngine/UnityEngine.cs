@@ -80,16 +80,21 @@ namespace UnityEngine
         public string text;
     }
 
-    // Stands in for the speaker: each Play writes a line "bell" with the time of day.
+    // Stands in for the speaker: each Play writes a line "bell" with the time of day, and the bell
+    // sounds for one second.
     public class AudioSource : Component
     {
-        public bool isPlaying;
+        private DateTime stopsAt;
+
+        public bool isPlaying => DateTime.Now < stopsAt;
 
         public void Play()
         {
-            isPlaying = true;
+            stopsAt = DateTime.Now.AddSeconds(1);
             Console.WriteLine("bell " + DateTime.Now.ToString("H:mm:ss"));
         }
+
+        public void Stop() => stopsAt = DateTime.MinValue;
     }
 
     // The mouse state of the current frame, set only by the player or by a test's own call.
