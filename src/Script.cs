@@ -18,7 +18,7 @@ public class Script : MonoBehaviour
     public double period;
     public int index;
     public TextMesh debugText;
-    private string temp;
+    private string lastScheduleType;
     public Transform highlight;
 
     private void Awake()
@@ -66,14 +66,14 @@ public class Script : MonoBehaviour
             sliderText.text = Sliderdelay.value + " second delay";
             // Times are reloaded only on a mouse release after the schedule text has changed since
             // the last frame.
-            if (!scheduleType.text.Equals(temp))
+            if (!scheduleType.text.Equals(lastScheduleType))
             {
                 updateTimes();
                 resetPeriod();
             }
         }
         // Stored every frame so the next release can detect a schedule text change.
-        temp = scheduleType.text;
+        lastScheduleType = scheduleType.text;
     }
 
     public int secondsAtTime(int hour, int minute)
