@@ -27,14 +27,14 @@ public class ScriptTests
     [Fact]
     public void StartPicksTodaysScheduleAndFillsTheRows()
     {
-        string expected = DateTime.Now.DayOfWeek switch
+        (string schedule, string firstRow) = DateTime.Now.DayOfWeek switch
         {
-            DayOfWeek.Wednesday => "Full remote Schedule",
-            DayOfWeek.Saturday or DayOfWeek.Sunday => "Learn to Spell",
-            _ => "Hybrid Schedule",
+            DayOfWeek.Wednesday => ("Full remote Schedule", "9:30 - 10:00"),
+            DayOfWeek.Saturday or DayOfWeek.Sunday => ("Learn to Spell", "0:00 - 0:00"),
+            _ => ("Hybrid Schedule", "7:28 - 8:02"),
         };
-        Assert.Equal(expected, script.scheduleType.text);
-        Assert.Equal(expected == "Hybrid Schedule" ? "7:28 - 8:02" : expected == "Full remote Schedule" ? "9:30 - 10:00" : "0:00 - 0:00", script.text[0].text);
+        Assert.Equal(schedule, script.scheduleType.text);
+        Assert.Equal(firstRow, script.text[0].text);
     }
 
     [Fact]
